@@ -32,6 +32,7 @@ public class ObjectiveNotification : CGMMenu
     public override void OnDisappear()
     {
         window.OnDisappear();
+        MainMenuNotification.instance.allowTouch = true;
         // Slides out to y 10; HideUI runs on completion to deactivate it, so isAppear stays true
         // until the tween ends.
         iTween.MoveTo(gameObject, new Hashtable { { "y", 10f }, { "time", 0.5f }, { "easetype", "EaseInBack" }, { "oncomplete", "HideUI" } });

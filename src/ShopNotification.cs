@@ -8,7 +8,7 @@ using UnityEngine;
 /// reach it; each section panel is a separate notification that is shown or hidden here.
 /// </summary>
 [Serializable]
-public class ShopNotification : VALVIVEXMenu
+public class ShopNotification : CGMMenu
 	
 {
 	[NonSerialized]
@@ -26,13 +26,13 @@ public class ShopNotification : VALVIVEXMenu
 	public fgSpriteTextMesh bBallUpgrade;
 	public fgSpriteTextMesh bBallDec;
 	public fgSpriteTextMesh bShieldDec;
-	public VALVIVEXMenuItem backButton;
+	public CGMMenuItem backButton;
 	public GameObject renderTexture;
 	public GameObject maskShop;
 	public GameObject shopCam;
 	public TextMesh coinText;
 	public TextMesh crossText;
-	public VALVIVEXMenuItem startMenuItem;
+	public CGMMenuItem startMenuItem;
 	protected int currentCoin;
 	protected ShopType shopOpen;
 	[HideInInspector]

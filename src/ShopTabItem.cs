@@ -7,12 +7,12 @@ using UnityEngine;
 /// the owned or equipped state.
 /// </summary>
 [Serializable]
-public class ShopTabItem : VALVIVEXMenu
+public class ShopTabItem : CGMMenu
 	
 {
-	public VALVIVEXMenuShop menuShop;
-	public VALVIVEXMenuItem buyBT;
-	public VALVIVEXSprite sprite;
+	public CGMMenuShop menuShop;
+	public CGMMenuItem buyBT;
+	public CGMSprite sprite;
 	public TextMesh textDiscription;
 	public fgSpriteTextMesh textSubDescription;
 	public TextMesh textPrice;
@@ -24,9 +24,9 @@ public class ShopTabItem : VALVIVEXMenu
 	public TextMesh buyText;
 	protected Vector3 buyTextSize;
 	public MeshRenderer ballMatt;
-	public VALVIVEXSprite coinPic;
+	public CGMSprite coinPic;
 	public ShopType shopType;
-	public VALVIVEXSprite switchSprite;
+	public CGMSprite switchSprite;
 	public GameObject HuaWeiSdk;
 	public int ProdurtListID = (int)0;
 	
@@ -433,7 +433,7 @@ public class ShopTabItem : VALVIVEXMenu
 		}
 	}
 	
-	public override void  SetMenu(VALVIVEXMenuShop _menuShop)
+	public override void  SetMenu(CGMMenuShop _menuShop)
 	{
 		menuShop = _menuShop;
 	}

@@ -8,7 +8,7 @@ using UnityEngine;
 /// UserData prevent the reward from being paid twice.
 /// </summary>
 [Serializable]
-public class SocialNotification : VALVIVEXMenu
+public class SocialNotification : CGMMenu
 	
 {
 	[NonSerialized]

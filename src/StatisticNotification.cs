@@ -6,7 +6,7 @@ using UnityEngine;
 /// Statistics window. Unlike the shop, it hides immediately with no slide-out tween.
 /// </summary>
 [Serializable]
-public class StatisticNotification : VALVIVEXMenu
+public class StatisticNotification : CGMMenu
 	
 {
 	public UI_window window;

@@ -327,8 +327,8 @@ public class TutorialManager : MonoBehaviour
 
     /// <summary>
     /// Called when a caption finishes. Spawns the enemies each upcoming step needs, keyed on the
-    /// state that just ended. State 11 advances itself after a delay, and autoNext advances every
-    /// timed dialog.
+    /// state that just ended. State 11 advances itself after a delay instead of through autoNext,
+    /// which advances every other timed dialog.
     /// </summary>
     public virtual IEnumerator OnCaptionEnd(bool autoNext)
     {
@@ -342,6 +342,7 @@ public class TutorialManager : MonoBehaviour
             yield return new WaitForSeconds(1f);
             CannonSpawn.instance.SpawnName("EnemyZombie", new Vector3(0, -1.5f, 100));
             NextState();
+            yield break;
         }
 
         if (state == 17)

@@ -1,0 +1,2 @@
+// A shop panel: shown and hidden by ShopNotification.
+public class BuyBallNotification : CGMMenuShop { }

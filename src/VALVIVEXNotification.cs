@@ -1,0 +1,4 @@
+public class VALVIVEXNotification
+{
+    public object obj;
+}

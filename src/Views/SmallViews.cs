@@ -1,0 +1,46 @@
+using UnityEngine;
+
+// Captions, the highscore window, the tutorial's shop and the objective clear banner.
+public static partial class Views
+{
+	static GameObject Caption(string key, float y)
+	{
+		NormalCaption caption = Single<NormalCaption>(key);
+		At(caption.gameObject, 0, y, 0);
+		caption.key = key;
+		caption.dialogBox = Obj("DialogBox", caption.gameObject);
+		caption.objText = Obj("Text", caption.gameObject);
+		caption.textMesh = caption.objText.AddComponent<TextMesh>();
+		caption.fgText = caption.objText.AddComponent<fgSpriteTextMesh>();
+		return caption.gameObject;
+	}
+
+	static GameObject HighscoreInstance()
+	{
+		MainHighscoreNotification highscore = Single<MainHighscoreNotification>("HighscoreInstance");
+		highscore.fbConnectBtn = Button("HighscorefbTabbed", highscore.gameObject).gameObject;
+		Button("HighscoreExitTabbed", highscore.gameObject);
+		return highscore.gameObject;
+	}
+
+	// Its buttons are the tutorial's shop steps.
+	static GameObject TutorialShopNotification()
+	{
+		TutorialShopNotification shop = Single<TutorialShopNotification>("TutorialShopNotification");
+		Button("OnTapShop", shop.gameObject);
+		Button("OnBuyC4", shop.gameObject);
+		Button("OnShopExit", shop.gameObject);
+		return shop.gameObject;
+	}
+
+	static GameObject ObjectiveClearText()
+	{
+		ObjectiveClearText clear = Single<ObjectiveClearText>("ObjectiveClearText");
+		GameObject g = At(clear.gameObject, 0, 6.5f, 0);
+		clear.txtLevel = Text("Level", g, "");
+		clear.ballMatt = Add<MeshRenderer>("Ball", g);
+		clear.ball = clear.ballMatt.transform;
+		clear.textMultiply = Text("Multiply", g, "");
+		return g;
+	}
+}

@@ -1,0 +1,89 @@
+using System;
+using UnityEngine;
+
+// The prefabs that the scripts load by path and the first scene, as builders.
+public static partial class Views
+{
+	static bool registered;
+
+	public static void Register()
+	{
+		if (registered) return;
+		registered = true;
+		Resources.Register("GameControl", GameControl);
+		Resources.Register("Ball", Ball);
+		Resources.Register("GUIScene", GUIScene);
+		for (int i = 0; i < 8; i++)
+			Resources.Register("Scene/Scene00/stage_0" + i, Stage);
+		Resources.Register("NormalCaption", () => Caption("NormalCaption", 1.5f));
+		Resources.Register("NormalCaption_down", () => Caption("NormalCaption_down", -1.5f));
+		Resources.Register("TutorialPointer", () => Single<TutorialPointer>("TutorialPointer").gameObject);
+		Resources.Register("Finger", () => Single<Finger>("Finger").gameObject);
+		Resources.Register("Tutorial", () => Single<TutorialManager>("Tutorial").gameObject);
+		Resources.Register("Splash_InGame", () => Single<SplashScript>("Splash_InGame").gameObject);
+		Resources.Register("RankingGroup", () => Single<LeaderBoardButtManager>("RankingGroup").gameObject);
+		Resources.Register("ShopBallDec", ShopBallDec);
+		Resources.Register("HighscoreInstance", HighscoreInstance);
+		Resources.Register("BuyCoinInstance", BuyCoinInstance);
+		Resources.Register("TutorialShopNotification", TutorialShopNotification);
+		Resources.Register("ObjectiveClearText", ObjectiveClearText);
+		foreach (string enemy in new[] { "EnemyZombie", "EnemySpitter", "EnemyArmorZombie", "EnemyBomb", "EnemyInvincible", "EnemyRegenerator", "EnemyBoss_01", "EnemyBoss_02" })
+			Resources.Register(enemy, () => Enemy(enemy));
+		Application.RegisterLevel("Main", MainScene);
+	}
+
+	// The first scene: the game manager and what it reaches before GameControl exists.
+	static void MainScene()
+	{
+		Single<InstantiateScene>("GameManager");
+		LoadScreen load = Single<LoadScreen>("LoadScreen");
+		load.loading = Obj("Loading", load.gameObject);
+		load.loading.SetActive(false);
+		load.fade = Obj("Fade", load.gameObject);
+		load.fade.SetActive(false);
+		DailyGiftManager gift = Single<DailyGiftManager>("DailyGiftManager");
+		gift.popup = Obj("Popup", gift.gameObject);
+		Button("HideUI", gift.popup);
+		gift.popup.SetActive(false);
+	}
+
+	static GameObject Obj(string name, GameObject parent)
+	{
+		GameObject g = new GameObject(name);
+		if (parent != null) g.transform.parent = parent.transform;
+		return g;
+	}
+
+	static T Add<T>(string name, GameObject parent) where T : Component, new()
+	{
+		return Obj(name, parent).AddComponent<T>();
+	}
+
+	static T Single<T>(string name) where T : Component, new()
+	{
+		return new GameObject(name).AddComponent<T>();
+	}
+
+	static TextMesh Text(string name, GameObject parent, string text)
+	{
+		TextMesh mesh = Add<TextMesh>(name, parent);
+		mesh.text = text;
+		return mesh;
+	}
+
+	// A button reports its message to the nearest menu above it (CGMButton.Awake).
+	static CGMMenuItem Button(string message, GameObject parent, string name = null)
+	{
+		CGMMenuItem item = Add<CGMMenuItem>(name ?? message, parent);
+		item.message = message;
+		item.normalSprite = Add<CGMSprite>("normal", item.gameObject);
+		item.selectedSprite = Add<CGMSprite>("selected", item.gameObject);
+		return item;
+	}
+
+	static GameObject At(GameObject g, float x, float y, float z)
+	{
+		g.transform.position = new Vector3(x, y, z);
+		return g;
+	}
+}
