@@ -1,3 +1,6 @@
 using UnityEngine;
 
-public class SplashScript : MonoBehaviour { }
+public class SplashScript : MonoBehaviour
+{
+	public virtual void Start() { Debug.Log("[splash]"); }
+}

@@ -20,6 +20,7 @@ public class NativeAlertView
 	public static void Answer(int button)
 	{
 		NativeAlertView alert = current;
+		if (alert == null) { Debug.LogWarning("[alert] none open"); return; }
 		current = null;
 		GameObject target = GameObject.Find(alert.toGameObjects[button]);
 		if (target != null) target.SendMessage(alert.methods[button]);
