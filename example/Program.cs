@@ -1,10 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 // The host: loads the first scene, then runs frames and takes typed taps and events from standard input.
 //   wait SECONDS              run the game for that long
-//   tap OBJECT                touch the button on that object
+//   tap OBJECT [N]            touch the button on that object (the Nth shown of that name, from 0: list entries share names)
 //   send OBJECT METHOD [ARG]  a message from the engine or from gameplay (a kick, a kill, ...)
 //   alert N                   answer the open native alert with button N
 //   show OBJECT               print the texts under that object
@@ -35,7 +36,7 @@ public static class Program
                 Engine.Run(float.Parse(word[1], System.Globalization.CultureInfo.InvariantCulture));
                 break;
             case "tap":
-                GameObject target = Find(word[1]);
+                GameObject target = Engine.AllObjects.FindAll(o => o.name == word[1] && o.active).ElementAtOrDefault(word.Length > 2 ? int.Parse(word[2]) : 0);
                 CGMButton button = target == null ? null : target.GetComponent<CGMButton>();
                 if (button == null) { Console.WriteLine("no button " + word[1]); break; }
                 Input.Tap();
@@ -65,7 +66,7 @@ public static class Program
                 }
                 break;
             default:
-                Console.WriteLine("commands: wait SECONDS | tap OBJECT | send OBJECT METHOD [ARG] | alert N | show OBJECT");
+                Console.WriteLine("commands: wait SECONDS | tap OBJECT [N] | send OBJECT METHOD [ARG] | alert N | show OBJECT");
                 break;
         }
     }

@@ -320,7 +320,7 @@ public class EndgameNotification : CGMMenu
 			MainAudioSource.mainAudioSource.clip = SoundBank.soundBank.sound[38];
        		MainAudioSource.mainAudioSource.Play();
 						
-			StartCoroutine_Auto(IngameMenuNotification.instance.FadeMusic());
+			IngameMenuNotification.instance.StartCoroutine_Auto(IngameMenuNotification.instance.FadeMusic());
 			
 			// Reset Pause and time scale
 			if (Control.pause) {
@@ -332,7 +332,7 @@ public class EndgameNotification : CGMMenu
 			// Restarting always goes back to wave 0.
 			Control.sceneId = 0;
 			
-			StartCoroutine_Auto(GameSceneControl.Instance().ReplaceScene(Control.sceneId));
+			GameSceneControl.Instance().StartCoroutine_Auto(GameSceneControl.Instance().ReplaceScene(Control.sceneId));
 			// The new run's lives are the base life count plus the hearts bought.
 			GameSceneControl.Instance().SetLife(Control.startLife + UserData.Instance().GetHeart());
 			
@@ -407,7 +407,7 @@ public class EndgameNotification : CGMMenu
 			MainAudioSource.mainAudioSource.clip = SoundBank.soundBank.sound[38];
        		MainAudioSource.mainAudioSource.Play();
 			
-			StartCoroutine_Auto(IngameMenuNotification.instance.FadeMusic());
+			IngameMenuNotification.instance.StartCoroutine_Auto(IngameMenuNotification.instance.FadeMusic());
 			
 			// Reset Pause and time scale
 			if(type == "LOSE")

@@ -283,8 +283,9 @@ public partial class IngameMenuNotification : CGMMenu
             Time.timeScale = 1;
         }
 
-        // Marks first play as done so skipping does not bring the tutorial back.
+        // Marks first play as done and leaves tutorial mode, so skipping does not bring the tutorial back.
         UserData.Instance().SetPlayFirstTime();
+        Control.tutorialMode = false;
 
         yield return new WaitForSeconds(1);
         // Reloads the current scene to return to the main menu.

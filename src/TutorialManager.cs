@@ -306,7 +306,7 @@ public class TutorialManager : MonoBehaviour
     {
         GameObject caption1 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NormalCaption"));
         NormalCaption cap = (NormalCaption)caption1.GetComponent(typeof(NormalCaption));
-        StartCoroutine(cap.InitTime(text, true, time));
+        cap.StartCoroutine(cap.InitTime(text, true, time));
     }
 
     /// <summary>

@@ -40,7 +40,7 @@ public class GameCenterManager
 
 	public virtual void ShowAchievement()
 	{
-		Debug.Log("[gamecenter] show achievements");
+		Debug.Log("[gamecenter] show achievements: " + string.Join(", ", CGMGameCenter.Instance().achievements));
 		achievementsShown++;
 	}
 }

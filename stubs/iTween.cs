@@ -99,7 +99,8 @@ public class iTween : MonoBehaviour
 		if (p < 1) return;
 		running.Remove(this);
 		Destroy(this);
-		if (args["oncomplete"] != null) gameObject.SendMessage((string)args["oncomplete"]);
+		// Like iTween, oncomplete needs no receiver.
+		if (args["oncomplete"] != null) gameObject.Send((string)args["oncomplete"], false, null, false, true);
 	}
 
 	static float Shake(float amount)

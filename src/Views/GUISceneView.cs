@@ -101,6 +101,7 @@ public static partial class Views
 		ingame.skipButton = Button("SkipTabbed", g).gameObject;
 
 		PauseNotification pause = Add<PauseNotification>("PauseNotification", root);
+		Text("PauseTitle", pause.gameObject, "PAUSED");
 		Button("ResumeTabbed", pause.gameObject);
 		ingame.pauseNotification = pause;
 

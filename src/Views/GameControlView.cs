@@ -54,9 +54,10 @@ public static partial class Views
 		return ball;
 	}
 
-	static GameObject Stage()
+	// A stage takes its asset's name, as a prefab does ("stage_01(Clone)" once instantiated).
+	static GameObject Stage(string name)
 	{
-		GameObject stage = new GameObject("stage");
+		GameObject stage = new GameObject(name);
 		Obj("sky", stage);
 		return stage;
 	}

@@ -8,6 +8,9 @@ public static partial class Views
 		NormalCaption caption = Single<NormalCaption>(key);
 		At(caption.gameObject, 0, y, 0);
 		caption.key = key;
+		// Types its text, one character every second frame.
+		caption.runText = true;
+		caption.textDelay = 2;
 		caption.dialogBox = Obj("DialogBox", caption.gameObject);
 		caption.objText = Obj("Text", caption.gameObject);
 		caption.textMesh = caption.objText.AddComponent<TextMesh>();

@@ -14,7 +14,10 @@ public static partial class Views
 		Resources.Register("Ball", Ball);
 		Resources.Register("GUIScene", GUIScene);
 		for (int i = 0; i < 8; i++)
-			Resources.Register("Scene/Scene00/stage_0" + i, Stage);
+		{
+			string stage = "stage_0" + i;
+			Resources.Register("Scene/Scene00/" + stage, () => Stage(stage));
+		}
 		Resources.Register("NormalCaption", () => Caption("NormalCaption", 1.5f));
 		Resources.Register("NormalCaption_down", () => Caption("NormalCaption_down", -1.5f));
 		Resources.Register("TutorialPointer", () => Single<TutorialPointer>("TutorialPointer").gameObject);

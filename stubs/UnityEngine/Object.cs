@@ -77,13 +77,13 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) => Send(methodName, false, null, false);
         public void SendMessage(string methodName, object value) => Send(methodName, true, value, false);
-        internal void Send(string methodName, bool hasValue, object value, bool anyState)
+        internal void Send(string methodName, bool hasValue, object value, bool anyState, bool quiet = false)
         {
             bool received = false;
             if (activeInHierarchy || anyState)
                 foreach (var m in components.OfType<MonoBehaviour>().ToArray())
                     if (m.alive && Engine.Message(m, methodName, hasValue, value)) received = true;
-            if (!received) Debug.LogWarning("SendMessage " + methodName + " has no receiver!");
+            if (!received && !quiet) Debug.LogWarning("SendMessage " + methodName + " has no receiver!");
         }
 
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
