@@ -170,4 +170,22 @@ public class ShopTests : GameTest
         Assert.Equal("1", Badge("StyleShieldBadge"));
         Assert.Equal("0", Badge("BallBadge"));
     }
+
+    [Fact]
+    public void ItemShopTabReachesTheTwoArgumentFormAndUnlocksThenEquipsAShield()
+    {
+        Launch();
+        BuyItemNotification shop = new GameObject("BuyItemNotification").AddComponent<BuyItemNotification>();
+        ShopTabItem item = ((GameObject)Object.Instantiate(Resources.Load("ShopBallDec"))).GetComponent<ShopTabItem>();
+        item.InitShieldDec(3, 1000, "SHIELD", "");
+        item.SetMenu(shop);
+        shop.shopItem = new[] { item };
+        Engine.Step();
+        item.buyBT.Tap();
+        Assert.True(UserData.Instance().GetUnlockShield(3));
+        Assert.Equal(-1, UserData.Instance().GetEquipShield());
+        item.buyBT.Tap();
+        Assert.Equal(3, UserData.Instance().GetEquipShield());
+        Assert.Equal("USED", item.buyText.text);
+    }
 }
