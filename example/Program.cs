@@ -61,8 +61,10 @@ public static class Program
                     if (!o.active || !Under(o.transform, shown.transform)) continue;
                     TextMesh mesh = o.GetComponent<TextMesh>();
                     fgSpriteTextMesh sprite = o.GetComponent<fgSpriteTextMesh>();
+                    GUIText gui = o.GetComponent<GUIText>();
                     if (mesh != null && !string.IsNullOrEmpty(mesh.text)) Console.WriteLine("  " + o.name + ": " + mesh.text);
                     if (sprite != null && !string.IsNullOrEmpty(sprite.Text)) Console.WriteLine("  " + o.name + ": " + sprite.Text);
+                    if (gui != null && gui.enabled && !string.IsNullOrEmpty(gui.text)) Console.WriteLine("  " + o.name + ": " + gui.text);
                 }
                 break;
             default:

@@ -149,32 +149,24 @@ public class MainMenuTests : GameTest
         }
     }
 
-    static ObjectiveCheck AddObjectiveCheck()
-    {
-        GameObject g = new GameObject("ObjectiveCheck");
-        g.AddComponent<GUIText>().enabled = false;
-        g.AddComponent<ObjectiveCheck>().coinBounsText = g.guiText;
-        return g.GetComponent<ObjectiveCheck>();
-    }
+    static GUIText BonusText => GameObject.Find("ObjectiveCheck").guiText;
+    static int Tier => (int)UserData.Instance().data[USERDATAKEY.OBJECTIVELEVEL.ToString()];
 
     [Fact]
-    public void ObjectiveCheckRaisesTierAndPaysOnlyWithAllThreeFlags()
+    public void ObjectiveCheckAtLaunchRaisesTierAndPaysOnlyWithAllThreeFlags()
     {
         for (int i = 1; i <= 3; i++) PlayerPrefs.SetInt("Objective0" + i, 1);
-        Application.LoadLevel("Main");
-        ObjectiveCheck check = AddObjectiveCheck();
-        Engine.Run(7);
-        Assert.True(check.guiText.enabled && check.coinBounsText.text == "Coin bonus : 100");
-        Assert.Equal(100, Coins);
+        Launch();
+        Assert.True(BonusText.enabled && BonusText.text == "Coin bonus : 100");
+        Assert.Equal("2 100", Tier + " " + Coins);
         UserData.Instance().Save();
         Assert.Equal("2 100", PlayerPrefs.GetInt("ObjectiveLevel") + " " + PlayerPrefs.GetInt("Coin"));
 
         PlayerPrefs.SetInt("Objective04", 1);
         PlayerPrefs.SetInt("Objective05", 1);
-        check = AddObjectiveCheck();
-        Engine.Step();
-        Assert.False(check.guiText.enabled);
-        Assert.Equal("2 100", PlayerPrefs.GetInt("ObjectiveLevel") + " " + Coins);
+        Launch();
+        Assert.False(BonusText.enabled);
+        Assert.Equal("2 100", Tier + " " + Coins);
     }
 
     [Fact]

@@ -35,7 +35,7 @@ public static partial class Views
 		Application.RegisterLevel("Main", MainScene);
 	}
 
-	// The first scene: the game manager and what it reaches before GameControl exists.
+	// The first scene: the game manager, what it reaches before GameControl exists, and the objective check.
 	static void MainScene()
 	{
 		Single<InstantiateScene>("GameManager");
@@ -48,6 +48,10 @@ public static partial class Views
 		gift.popup = Obj("Popup", gift.gameObject);
 		Button("HideUI", gift.popup);
 		gift.popup.SetActive(false);
+		// The launch-time objective tier check; its text shows only with a bonus.
+		ObjectiveCheck check = Single<ObjectiveCheck>("ObjectiveCheck");
+		check.coinBounsText = check.gameObject.AddComponent<GUIText>();
+		check.coinBounsText.enabled = false;
 	}
 
 	static GameObject Obj(string name, GameObject parent)
