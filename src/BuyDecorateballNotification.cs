@@ -105,8 +105,10 @@ public class BuyDecorateballNotification : CGMMenuShop {
 		}else if(item.shopType==ShopType.BALLOBJDEC){
 			if(UserData.Instance().GetUnlockBall(indexItem)){
 				UserData.Instance().EquipBall(indexItem);
-				ball = (Ball)ControlCannon.instance.ball.GetComponent(typeof(Ball));
-				ball.EquipBall();
+				if(ControlCannon.instance.ball){
+					ball = (Ball)ControlCannon.instance.ball.GetComponent(typeof(Ball));
+					ball.EquipBall();
+				}
 				UserData.Instance().SaveStyleData();
 			}
 		}else if(item.shopType==ShopType.SHIELDDEC){

@@ -106,6 +106,20 @@ public class ShopTests : GameTest
     }
 
     [Fact]
+    public void UnlockedObjectiveBallIsEquippedAfterTheBallsAreGone()
+    {
+        PlayerPrefs.SetInt("BallStyle100", 1);
+        OpenShop(0);
+        Tap("StyleBtn");
+        TapStyle(17);  // objective ball 101, locked: nothing
+        Assert.Equal(-1, UserData.Instance().GetEquipBall());
+        TapStyle(16);  // objective ball 100, unlocked: equipped and saved
+        Assert.Equal("USED", Style(16).buyText.text);
+        Assert.Equal("USE", Style(0).buyText.text);
+        Assert.Equal(100, PlayerPrefs.GetInt("EquipBall"));
+    }
+
+    [Fact]
     public void CoinPackIsAnsweredUnpaid()
     {
         EndScreen(0);
