@@ -51,6 +51,7 @@ public class CannonSpawn : MonoBehaviour {
 
 	public virtual void Awake() {
 		instance = this;
+		monsterCount = 0;
 	}
 
 	public virtual void FixedUpdate() {

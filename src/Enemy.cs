@@ -6,6 +6,12 @@ using UnityEngine;
 public class Enemy : MonoBehaviour
 {
 	public bool live;
+	// What a kill of this kind earns; the boss's kill ends its stage's spawning.
+	public int point;
+	public int coin;
+	public bool boss;
+	// The play time of the last invulnerability countdown step, so that the enemies up count it once a frame.
+	static float countedAt = -1;
 
 	// The spawned enemies up in the scene; CannonSpawn.enemyInScene is their number. CannonSpawn.Init sets it to 0
 	// for a new stage; the next enemy in or out sets it back, so ones still up (e.g. brought by a pattern after the
@@ -24,6 +30,54 @@ public class Enemy : MonoBehaviour
 	public virtual void OnEnable()
 	{
 		Debug.Log("[enemy] " + name + " at " + transform.position);
+	}
+
+	// A bought life's invulnerability counts down in play time.
+	public virtual void Update()
+	{
+		if (Control.invulnerableTime > 0 && countedAt != Time.time)
+		{
+			countedAt = Time.time;
+			Control.invulnerableTime -= Time.deltaTime;
+		}
+	}
+
+	// The ball's hit on an enemy up (sent by the host, as the engine's physics would): the kill scores and pays, and the enemy is pooled.
+	public virtual void OnBallHit()
+	{
+		if (!gameObject.activeSelf) return;
+		Control.score += point;
+		Control.coinGet += coin;
+		if (boss) Control.bossExists = false;
+		ObjectPool.instance.PoolObject(gameObject);
+		CheckStageClear();
+	}
+
+	// An enemy up reaches the player (sent by the host) and is pooled: unless invulnerable, a life is lost; with none
+	// left, the buy-life screen opens.
+	public virtual void OnReachPlayer()
+	{
+		if (!gameObject.activeSelf) return;
+		ObjectPool.instance.PoolObject(gameObject);
+		if (!Control.isInvulnerable && Control.invulnerableTime <= 0)
+		{
+			GameSceneControl.Instance().SetLife(Control.life - 1);
+			Control.isLoseLife = true;
+			if (Control.life <= 0)
+			{
+				BuyLifeNotification.instance.OnAppear();
+				return;
+			}
+		}
+		CheckStageClear();
+	}
+
+	// Nothing left to spawn (the boss's stage stops spawning with the boss), no enemy up and no boss: the stage is won.
+	public static void CheckStageClear()
+	{
+		if (Control.tutorialMode || EndgameNotification.guiResult.isAppear) return;
+		if ((CannonSpawn.monsterCount <= 0 || CannonSpawn.bossStage) && CannonSpawn.enemyInScene == 0 && !Control.bossExists)
+			EndgameNotification.guiResult.Activate("WIN");
 	}
 
 	// Pooled back, disabled or destroyed: it leaves the scene.

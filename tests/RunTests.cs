@@ -25,6 +25,79 @@ public class RunTests : GameTest
         return GameObject.FindGameObjectsWithTag("Enemy");
     }
 
+    // The host's kill of, or reach by, the first enemy up.
+    static void SendToEnemy(string method)
+    {
+        Engine.Send(LiveEnemies()[0], method, null);
+        Engine.Step();
+    }
+
+    [Fact]
+    public void KillsScoreAndPayAndTheLastKillWinsTheStage()
+    {
+        PlayerPrefs.SetInt("Coin", 700);
+        StartNormal();
+        for (int i = 0; i < 200 && !EndgameNotification.instance.isAppear; i++)
+        {
+            Engine.Run(0.5f);
+            if (LiveEnemies().Length > 0) SendToEnemy("OnBallHit");
+        }
+        Assert.True(EndgameNotification.instance.win.activeSelf);
+        Assert.True(CannonSpawn.monsterCount <= 0 && CannonSpawn.enemyInScene == 0);
+        Assert.True(Control.coinGet >= 10 * 10);            // ten enemies, 10 or 20 coins each
+        Assert.Equal(5 * Control.coinGet, Control.score);   // and five points a coin
+        Assert.Equal(700 + Control.coinGet, PlayerPrefs.GetInt("Coin"));
+    }
+
+    [Fact]
+    public void ABossStageIsWonOnlyWithItsBoss()
+    {
+        StartNormal();
+        Engine.Run(3);
+        WinAndNext(2);
+        Engine.Run(10.1f);
+        GameObject boss = GameObject.Find("EnemyBoss_01(Clone)");
+        foreach (GameObject enemy in LiveEnemies())
+            if (enemy != boss) Engine.Send(enemy, "OnBallHit", null);
+        Assert.Equal(0, CannonSpawn.enemyInScene);
+        Assert.False(EndgameNotification.instance.isAppear);
+        Engine.Send(boss, "OnBallHit", null);
+        Assert.True(EndgameNotification.instance.win.activeSelf);
+    }
+
+    [Fact]
+    public void AHitLosesALifeUnlessInvulnerableAndTheLastOpensBuyLife()
+    {
+        PlayerPrefs.SetInt("Cross", 1);
+        StartNormal();
+        for (int life = 2; life >= 0; life--)
+        {
+            Engine.Run(3);
+            SendToEnemy("OnReachPlayer");
+            Assert.Equal(life, Control.life);
+        }
+        Assert.True(Control.isLoseLife && BuyLifeNotification.instance.isAppear);
+        Tap("BuyLifeTabbed");   // the bought life is invulnerable for 5 s of play
+        Engine.Run(3);
+        SendToEnemy("OnReachPlayer");
+        Assert.Equal(3, Control.life);
+        Engine.Run(2.1f);
+        SendToEnemy("OnReachPlayer");
+        Assert.Equal(2, Control.life);
+    }
+
+    [Fact]
+    public void NothingSpawnsOnTheTitleAfterALostRun()
+    {
+        StartNormal();
+        Engine.Run(4);
+        EndgameNotification.guiResult.Activate("LOSE");
+        Engine.Step();
+        Tap("EndgameTitleTabbed");
+        Engine.Run(12);
+        Assert.Empty(LiveEnemies());
+    }
+
     [Fact]
     public void NormalFromTheTitleStartsARun()
     {

@@ -62,11 +62,14 @@ public static partial class Views
 		return stage;
 	}
 
-	static GameObject Enemy(string name)
+	static GameObject Enemy(string name, int point, int coin)
 	{
 		GameObject enemy = new GameObject(name);
 		enemy.tag = "Enemy";
-		enemy.AddComponent<Enemy>();
+		Enemy e = enemy.AddComponent<Enemy>();
+		e.point = point;
+		e.coin = coin;
+		e.boss = name.StartsWith("EnemyBoss");
 		return enemy;
 	}
 }

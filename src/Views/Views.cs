@@ -30,8 +30,10 @@ public static partial class Views
 		Resources.Register("BuyCoinInstance", BuyCoinInstance);
 		Resources.Register("TutorialShopNotification", TutorialShopNotification);
 		Resources.Register("ObjectiveClearText", ObjectiveClearText);
-		foreach (string enemy in new[] { "EnemyZombie", "EnemySpitter", "EnemyArmorZombie", "EnemyBomb", "EnemyInvincible", "EnemyRegenerator", "EnemyBoss_01", "EnemyBoss_02" })
-			Resources.Register(enemy, () => Enemy(enemy));
+		// Each enemy kind with the points and coins of its kill.
+		foreach ((string enemy, int point, int coin) in new[] { ("EnemyZombie", 50, 10), ("EnemySpitter", 80, 15), ("EnemyArmorZombie", 100, 20),
+			("EnemyBomb", 80, 15), ("EnemyInvincible", 150, 30), ("EnemyRegenerator", 120, 25), ("EnemyBoss_01", 1000, 200), ("EnemyBoss_02", 2000, 400) })
+			Resources.Register(enemy, () => Enemy(enemy, point, coin));
 		Application.RegisterLevel("Main", MainScene);
 	}
 
