@@ -114,9 +114,13 @@ public class EndgameTests : GameTest
         Assert.False(LoadScreen.instance.loading.active);
         Assert.Equal(0.8f, SoundBank.soundBank.audioSource.volume);
 
-        // The buttons wait while the coins popup (the shop state) is open.
+        // The buttons wait while the lose screen's hint is up, and while the coins popup (the shop state) is open.
         End("LOSE");
         Assert.NotNull(GameObject.Find("RankingGroup(Clone)"));
+        Tap("EndgameRestartTabbed");
+        Assert.True(EndgameNotification.instance.isAppear && Control.hintShow);
+        Tap("HintCloseTabbed");
+        Assert.False(Control.hintShow || Engine.FindAny("HintPopup(Clone)") != null);
         Tap("EndgameCoinsTabbed");
         Assert.NotNull(GameObject.Find("BuyCoinInstance(Clone)"));
         Tap("EndgameRestartTabbed");
@@ -130,6 +134,7 @@ public class EndgameTests : GameTest
         // The third restart or title tap asks for an interstitial; Title reloads to the main menu.
         End("LOSE");
         Assert.Equal(1, Interstitials);
+        Tap("HintCloseTabbed");
         Tap("EndgameTitleTabbed");
         Assert.Equal(2, Interstitials);
         Assert.Equal(0, Control.restartCount);

@@ -165,6 +165,33 @@ public class IngameTests : GameTest
         Assert.Equal(1, UserData.Instance().GetCross());
         Assert.True(Control.pause && BuyLife.gameObject.activeSelf);
         Assert.False(EndgameNotification.instance.gameObject.activeSelf);
+        Tap("GetMoreCrossCloseTabbed");   // closed: the countdown runs again to the lose screen
+        Assert.Null(Engine.FindAny("GetMoreCrossPopup(Clone)"));
+        Engine.Run(3.1f);
+        Assert.True(EndgameNotification.instance.lose.active);
+    }
+
+    [Fact]
+    public void BuyLifeWithACrossBoughtInTheShopTheCrossPopupOpened()
+    {
+        PlayerPrefs.SetInt("Coin", 10000);
+        StartRun();
+        Control.life = 0;
+        BuyLife.OnAppear();
+        Tap("BuyLifeTabbed");
+        Tap("GetMoreCrossShopTabbed");
+        Engine.Run(1);
+        Assert.Null(Engine.FindAny("GetMoreCrossPopup(Clone)"));
+        Assert.True(BuyCoinsNotification.instance.gameObject.activeSelf);
+        Tap("CoinCrossBuy");
+        Tap("BuyLifeTabbed");   // refused under the shop
+        Assert.Equal(0, Control.life);
+        Tap("WindowClose");
+        Engine.Run(1);
+        Tap("BuyLifeTabbed");
+        Assert.Equal(3, Control.life);
+        Assert.False(BuyLife.gameObject.activeSelf);
+        Assert.Equal(0, UserData.Instance().GetCross());
     }
 
     [Fact]

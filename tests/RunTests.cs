@@ -93,6 +93,7 @@ public class RunTests : GameTest
         Engine.Run(4);
         EndgameNotification.guiResult.Activate("LOSE");
         Engine.Step();
+        Tap("HintCloseTabbed");
         Tap("EndgameTitleTabbed");
         Engine.Run(12);
         Assert.Empty(LiveEnemies());

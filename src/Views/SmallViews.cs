@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Captions, the highscore window, the tutorial's shop and the objective clear banner.
+// Captions, the highscore window, the tutorial's shop, the objective clear banner and the two popups.
 public static partial class Views
 {
 	static GameObject Caption(string key, float y)
@@ -45,5 +45,20 @@ public static partial class Views
 		clear.ball = clear.ballMatt.transform;
 		clear.textMultiply = Text("Multiply", g, "");
 		return g;
+	}
+
+	static GameObject GetMoreCrossPopup()
+	{
+		GetMoreCrossPopup popup = Single<GetMoreCrossPopup>("GetMoreCrossPopup");
+		Button("GetMoreCrossShopTabbed", popup.gameObject);
+		Button("GetMoreCrossCloseTabbed", popup.gameObject);
+		return popup.gameObject;
+	}
+
+	static GameObject HintPopup()
+	{
+		HintPopup hint = Single<HintPopup>("HintPopup");
+		Button("HintCloseTabbed", hint.gameObject);
+		return hint.gameObject;
 	}
 }

@@ -30,6 +30,8 @@ public static partial class Views
 		Resources.Register("BuyCoinInstance", BuyCoinInstance);
 		Resources.Register("TutorialShopNotification", TutorialShopNotification);
 		Resources.Register("ObjectiveClearText", ObjectiveClearText);
+		Resources.Register("GetMoreCrossPopup", GetMoreCrossPopup);
+		Resources.Register("HintPopup", HintPopup);
 		// Each enemy kind with the points and coins of its kill.
 		foreach ((string enemy, int point, int coin) in new[] { ("EnemyZombie", 50, 10), ("EnemySpitter", 80, 15), ("EnemyArmorZombie", 100, 20),
 			("EnemyBomb", 80, 15), ("EnemyInvincible", 150, 30), ("EnemyRegenerator", 120, 25), ("EnemyBoss_01", 1000, 200), ("EnemyBoss_02", 2000, 400) })
