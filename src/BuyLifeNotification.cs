@@ -59,6 +59,7 @@ public class BuyLifeNotification : CGMMenu {
 	            Control.gameState = "PLAY";
 	            UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("BuyBallFx"));
 	            OnDisappear();
+	            Enemy.CheckStageClear();
 	        } else {
 
 				if(Control.state!=GameState.SHOP){

@@ -87,6 +87,21 @@ public class RunTests : GameTest
     }
 
     [Fact]
+    public void TheLastEnemyTakingTheLastLifeWinsTheStageOnceALifeIsBought()
+    {
+        PlayerPrefs.SetInt("Cross", 1);
+        StartNormal();
+        for (int i = 0; i < 200 && CannonSpawn.monsterCount > 0; i++) Engine.Run(0.5f);
+        Engine.Run(6);
+        foreach (GameObject enemy in LiveEnemies().Skip(1)) Engine.Send(enemy, "OnBallHit", null);
+        Control.life = 1;
+        SendToEnemy("OnReachPlayer");
+        Assert.True(BuyLifeNotification.instance.isAppear && !EndgameNotification.instance.isAppear);
+        Tap("BuyLifeTabbed");
+        Assert.True(EndgameNotification.instance.win.activeSelf);
+    }
+
+    [Fact]
     public void NothingSpawnsOnTheTitleAfterALostRun()
     {
         StartNormal();
