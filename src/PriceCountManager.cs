@@ -53,7 +53,7 @@ public class PriceCountManager
 		Reset(PRICETYPE.SHIELDDEC);
 		for (int i = 0; i < shieldDecCount; i++)
 			if (!UserData.Instance().GetUnlockShield(i))
-				AddPrice(1000 + 500 * i, PRICETYPE.SHIELDDEC);
+				AddPrice(GetShieldDecPrice(i), PRICETYPE.SHIELDDEC);
 	}
 
 	public static void AddItemPrice() {
@@ -66,15 +66,27 @@ public class PriceCountManager
 	public static void AddPlayerUpgradePrice() {
 		Reset(PRICETYPE.PLAYERUPGRADE);
 		if (UserData.Instance().GetHeart() < maxUpgradeLevel)
-			AddPrice(1000 * (UserData.Instance().GetHeart() + 1), PRICETYPE.PLAYERUPGRADE);
+			AddPrice(GetUpgradePrice(UserData.Instance().GetHeart()), PRICETYPE.PLAYERUPGRADE);
 		if (UserData.Instance().GetShield() < maxUpgradeLevel)
-			AddPrice(1000 * (UserData.Instance().GetShield() + 1), PRICETYPE.PLAYERUPGRADE);
+			AddPrice(GetUpgradePrice(UserData.Instance().GetShield()), PRICETYPE.PLAYERUPGRADE);
 	}
 
 	public static void AddBallPrice() {
 		Reset(PRICETYPE.BALL);
 		for (int i = 1; i <= (int)BallType.ACID; i++)
 			if (UserData.Instance().GetBallData((BallType)i, BALLUPGRADETYPEKEY.UNLOCK) == 0)
-				AddPrice(500 + 500 * i, PRICETYPE.BALL);
+				AddPrice(GetBallPrice(i), PRICETYPE.BALL);
+	}
+
+	public static int GetShieldDecPrice(int index) {
+		return 1000 + 500 * index;
+	}
+
+	public static int GetUpgradePrice(int level) {
+		return 1000 * (level + 1);
+	}
+
+	public static int GetBallPrice(int ball) {
+		return 500 + 500 * ball;
 	}
 }

@@ -127,8 +127,23 @@ public class UserData
 		return shieldLevel;
 	}
 
+	public virtual void UpgradeHeart() {
+		heart++;
+		PlayerPrefs.SetInt("Heart", heart);
+	}
+
+	public virtual void UpgradeShield() {
+		shieldLevel++;
+		PlayerPrefs.SetInt("ShieldLevel", shieldLevel);
+	}
+
 	public virtual int GetItem(ITEM item) {
 		return items[(int)item];
+	}
+
+	public virtual void AddItem(ITEM item) {
+		items[(int)item]++;
+		PlayerPrefs.SetInt("Item" + item, items[(int)item]);
 	}
 
 	public virtual void LoadItemData() {

@@ -188,4 +188,72 @@ public class ShopTests : GameTest
         Assert.Equal(3, UserData.Instance().GetEquipShield());
         Assert.Equal("USED", item.buyText.text);
     }
+
+    // A row of a panel that lists its rows (shield styles, items, upgrades, balls).
+    static void TapRow(ShopListNotification panel, int i)
+    {
+        Input.Tap();
+        panel.shopItem[i].buyBT.Tap();
+        Engine.Step();
+    }
+
+    [Fact]
+    public void ShieldStyleBoughtThenEquipped()
+    {
+        OpenShop(1000);
+        Tap("StyleShieldBtn");
+        ShopListNotification panel = ShopNotification.instance.buyDecorateshieldNotification;
+        Assert.Equal("USED", panel.shopItem[0].buyText.text);   // none
+        TapRow(panel, 1);   // style 0, 1000
+        Assert.Equal(0, PlayerPrefs.GetInt("Coin"));
+        Assert.Equal(1, PlayerPrefs.GetInt("ShieldStyle0"));
+        Assert.Equal("USE", panel.shopItem[1].buyText.text);
+        TapRow(panel, 1);
+        Assert.Equal(0, PlayerPrefs.GetInt("EquipShield"));
+        Assert.Equal("USED", panel.shopItem[1].buyText.text);
+        Assert.Equal("USE", panel.shopItem[0].buyText.text);
+    }
+
+    [Fact]
+    public void ItemBoughtWhileTheCoinsCoverItElseTheCoinPanelOpens()
+    {
+        OpenShop(700);
+        Tap("ItemBtn");
+        ShopListNotification panel = ShopNotification.instance.buyConsumeableNotification;
+        TapRow(panel, 1);   // C4, 400
+        Assert.Equal(300, UserData.Instance().GetCoins());
+        Assert.Equal(1, PlayerPrefs.GetInt("ItemBOMB"));
+        Assert.Equal("1", panel.shopItem[1].itemCount.Text);
+
+        TapRow(panel, 3);   // THUNDER, 500: refused
+        Assert.Equal(300, UserData.Instance().GetCoins());
+        Assert.Equal(0, UserData.Instance().GetItem(ITEM.THUNDER));
+        Assert.True(Shown("BuyCoinsNotification"));
+        Assert.False(Shown("ConsumeableMenuNotification"));
+    }
+
+    [Fact]
+    public void UpgradeAndBallBoughtAndListedAgain()
+    {
+        PlayerPrefs.SetInt("Heart", 4);
+        OpenShop(7500);
+        Tap("PlayerBtn");
+        ShopListNotification panel = ShopNotification.instance.buyUtillityballNotification;
+        Assert.Equal(5000, panel.shopItem[0].price);   // HEART LV 5
+        TapRow(panel, 0);
+        Assert.Equal(5, PlayerPrefs.GetInt("Heart"));
+        Assert.Equal("SHIELD LV 1", panel.shopItem[0].text);   // hearts at the last level: gone
+        TapRow(panel, 0);
+        Assert.Equal(1, PlayerPrefs.GetInt("ShieldLevel"));
+        Assert.Equal(1500, UserData.Instance().GetCoins());
+
+        Tap("BackBtn");
+        Tap("BallBtn");
+        panel = ShopNotification.instance.buyBallNotification;
+        Assert.Equal("CANNON BALL", panel.shopItem[0].text);   // PUSH came with the first stage
+        TapRow(panel, 0);   // 1500
+        Assert.Equal(1, UserData.Instance().GetBallData(BallType.CANNON, BALLUPGRADETYPEKEY.UNLOCK));
+        Assert.Equal(0, UserData.Instance().GetCoins());
+        Assert.Equal("ICE BALL", panel.shopItem[0].text);
+    }
 }

@@ -55,9 +55,11 @@ public class TutorialTests : GameTest
         Tap("OnTapShop"); At(20);
         Assert.Equal(400, UserData.Instance().GetCoins());
         Tap("OnBuyC4"); At(21);
+        Assert.Equal(0, UserData.Instance().GetCoins());   // one C4 bought
         Engine.Run(4.4f); At(23);
         Assert.True(TutorialShopNotification.instance == null);
         Event("OnConsumableOpen"); At(24);
+        Assert.Equal("1", ItemSlotNotification.instance.itemCount[(int)ITEM.BOMB].text);
         for (int i = 0; i < 5; i++) Event("OnKillZombies");
         Engine.Run(1.1f); At(25);
         Engine.Run(2.2f); At(26);

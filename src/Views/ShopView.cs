@@ -30,10 +30,10 @@ public static partial class Views
 		BuyDecorateballNotification style = Add<BuyDecorateballNotification>("BuyDecorateballNotification", s);
 		style.window = window;
 		style.shopItem = new ShopTabItem[26];
-		BuyBallNotification ball = Add<BuyBallNotification>("BuyBallNotification", s);
-		BuyShieldDecorateNotification shield = Add<BuyShieldDecorateNotification>("BuyShieldDecorateNotification", s);
-		BuyUtillityNotification utility = Add<BuyUtillityNotification>("BuyUtillityNotification", s);
-		ConsumeableMenuNotification consumeable = Add<ConsumeableMenuNotification>("ConsumeableMenuNotification", s);
+		BuyBallNotification ball = Panel<BuyBallNotification>("BuyBallNotification", s, window, 6);
+		BuyShieldDecorateNotification shield = Panel<BuyShieldDecorateNotification>("BuyShieldDecorateNotification", s, window, 11);
+		BuyUtillityNotification utility = Panel<BuyUtillityNotification>("BuyUtillityNotification", s, window, 2);
+		ConsumeableMenuNotification consumeable = Panel<ConsumeableMenuNotification>("ConsumeableMenuNotification", s, window, 5);
 
 		ShopNotification shop = s.AddComponent<ShopNotification>();
 		shop.window = window;
@@ -58,6 +58,15 @@ public static partial class Views
 		shop.startMenuItem = start;
 	}
 
+	// A panel that lists its rows in the shop window.
+	static T Panel<T>(string name, GameObject shop, UI_window window, int rows) where T : ShopListNotification, new()
+	{
+		T panel = Add<T>(name, shop);
+		panel.window = window;
+		panel.shopItem = new ShopTabItem[rows];
+		return panel;
+	}
+
 	// One shop list entry; its buy button reports to the entry itself (ShopTabItem is a menu).
 	static ShopTabItem TabItem(string name, GameObject parent, ShopType type, int index, string text, string message, CGMMenuShop shop)
 	{
@@ -72,17 +81,39 @@ public static partial class Views
 		return item;
 	}
 
+	// A row of a panel (the upgrade and ball rows are this alone).
+	static ShopTabItem ShopRow(string name)
+	{
+		ShopTabItem item = TabItem(name, null, ShopType.BALLDEC, 0, "", "Tabbed", null);
+		item.textSubDescription = Add<fgSpriteTextMesh>("SubDescription", item.gameObject);
+		return item;
+	}
+
+	// A style row: its picture, BUY, USE or USED, and the coin beside an unowned one's price.
+	static ShopTabItem StyleRow(string name)
+	{
+		ShopTabItem item = ShopRow(name);
+		item.buyText = Text("BuyText", item.buyBT.gameObject, "");
+		item.coinPic = Add<CGMSprite>("CoinPic", item.gameObject);
+		item.sprite = Add<CGMSprite>("Sprite", item.gameObject);
+		return item;
+	}
+
 	// A ball style entry of the ball style panel.
 	static GameObject ShopBallDec()
 	{
-		ShopTabItem item = TabItem("ShopBallDec", null, ShopType.BALLDEC, 0, "", "Tabbed", null);
-		GameObject g = item.gameObject;
-		item.buyText = Text("BuyText", item.buyBT.gameObject, "");
-		item.textSubDescription = Add<fgSpriteTextMesh>("SubDescription", g);
-		item.ballMatt = Add<MeshRenderer>("Ball", g);
-		item.coinPic = Add<CGMSprite>("CoinPic", g);
-		item.sprite = Add<CGMSprite>("Sprite", g);
-		return g;
+		ShopTabItem item = StyleRow("ShopBallDec");
+		item.ballMatt = Add<MeshRenderer>("Ball", item.gameObject);
+		return item.gameObject;
+	}
+
+	// An item row: its icon and the count owned.
+	static GameObject ShopItem()
+	{
+		ShopTabItem item = ShopRow("ShopItem");
+		item.sprite = Add<CGMSprite>("Sprite", item.gameObject);
+		item.itemCount = Add<fgSpriteTextMesh>("Count", item.gameObject);
+		return item.gameObject;
 	}
 
 	// The end screen's coin popup; closing it removes its parent.

@@ -26,6 +26,10 @@ public static partial class Views
 		Resources.Register("Splash_InGame", () => Single<SplashScript>("Splash_InGame").gameObject);
 		Resources.Register("RankingGroup", () => Single<LeaderBoardButtManager>("RankingGroup").gameObject);
 		Resources.Register("ShopBallDec", ShopBallDec);
+		Resources.Register("ShopShieldDec", () => StyleRow("ShopShieldDec").gameObject);
+		Resources.Register("ShopItem", ShopItem);
+		Resources.Register("ShopUpgrade", () => ShopRow("ShopUpgrade").gameObject);
+		Resources.Register("ShopBall", () => ShopRow("ShopBall").gameObject);
 		Resources.Register("HighscoreInstance", HighscoreInstance);
 		Resources.Register("BuyCoinInstance", BuyCoinInstance);
 		Resources.Register("TutorialShopNotification", TutorialShopNotification);
