@@ -121,10 +121,8 @@ public class CannonSpawn : MonoBehaviour {
 			if(!Control.pause && Control.gameState == "PLAY"){
 				if(monsterCount <= 0)
 				{
-					// The reward block has no latch of its own. It runs on every spawn tick while
-					// monsterCount stays at or below zero and the game is in PLAY, adding coinGet
-					// to the saved coins each time, unless the game state or pause flag changes
-					// first.
+					// The reward is paid once: spawning is then switched off until Init switches it
+					// on for the next stage.
 					if(Control.difficulty >= lastWave){
 						int userdataCoin = RuntimeServices.UnboxInt32(UserData.Instance().data[USERDATAKEY.COIN.ToString()]);
 						UserData.Instance().data[USERDATAKEY.COIN.ToString()] = Control.coinGet + userdataCoin;
@@ -139,6 +137,7 @@ public class CannonSpawn : MonoBehaviour {
 								(UserData.Instance().data[USERDATAKEY.OBJECTIVE.ToString()] as Hashtable)[UserData.OBJECTIVEKEY[i]] = false;
 						}
 						UserData.Instance().Save();
+						spawn = false;
 					}				
 				}
 				else if(enemyInScene < maxEnemyInScene && Control.difficulty <= lastWave)
@@ -158,7 +157,7 @@ public class CannonSpawn : MonoBehaviour {
 	/// <summary>
 	/// CoSpawn repeats Spawn's logic but waits spawnTime real seconds between attempts instead of
 	/// counting fixed steps. The loop ends for good the first time the game is paused or leaves
-	/// PLAY.
+	/// PLAY, or once the reward is paid.
 	/// </summary>
 	public virtual IEnumerator CoSpawn() {
 
@@ -175,6 +174,7 @@ public class CannonSpawn : MonoBehaviour {
 							(UserData.Instance().data[USERDATAKEY.OBJECTIVE.ToString()] as Hashtable)[UserData.OBJECTIVEKEY[i]] = false;
 					}
 					UserData.Instance().Save();
+					yield break;
 				}
 			} else if (enemyInScene < maxEnemyInScene && Control.difficulty <= lastWave) {
 				if(bossStage){

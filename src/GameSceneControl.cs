@@ -14,8 +14,8 @@ public class GameSceneControl : MonoBehaviour {
 	public static GameSceneControl instance;
 	
 	public static GameSceneControl Instance(){
-		// This falls back to new on a MonoBehaviour when Awake has not yet set instance.
-		if (instance== null) instance =new GameSceneControl();
+		// Before Awake has set instance, this finds the scene's component.
+		if (instance== null) instance =(GameSceneControl)FindObjectOfType(typeof(GameSceneControl));
 		
 		return instance;
 	}

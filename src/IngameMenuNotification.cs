@@ -156,8 +156,8 @@ public partial class IngameMenuNotification : CGMMenu
             lifeCGM.runAction(new CGMSequence(new CGMScaleTo(0.2f, 0.007f), new CGMTintTo(0.2f, Color.red), new CGMTintTo(0.2f, Color.white), new CGMTintTo(0.2f, Color.red), new CGMTintTo(0.2f, Color.white), new CGMTintTo(0.2f, Color.red), new CGMTintTo(0.2f, Color.white), new CGMScaleTo(0.2f, 0.0055f)));
 
             // Displayed value is clamped to 0..999 even if Control.life goes outside it.
-            life = Mathf.Clamp(Control.life, 0, 999);
-            lifeTextMesh.text = "" + life;
+            life = Control.life;
+            lifeTextMesh.text = "" + Mathf.Clamp(life, 0, 999);
         }
     }
 

@@ -102,9 +102,12 @@ public class NormalCaption : MonoBehaviour
 	public virtual void  Update ()
 	{
 		// A tap only dismisses the caption after the whole text has been typed ("FINISHTEXT"), and
-		// only in TOUCH mode.
+		// only in TOUCH mode; the state then leaves "FINISHTEXT", so a tap during the slide-out does nothing.
 		if((action == ActionMode.TOUCH && ((System.Array) Input.touches).Length > 0) && (Input.touches[0]).phase == TouchPhase.Ended && this.state == "FINISHTEXT")
+		{
+			this.state = "MOVEOUT";
 			this.MoveOut();
+		}
 		if(this.state == "STAY")
 			this.ShowText();
 	}
@@ -141,7 +144,10 @@ public class NormalCaption : MonoBehaviour
 		{
 			// Without typing the state never reaches "FINISHTEXT", so tap dismissal cannot happen;
 			// only a timer or a direct MoveOut ends it.
-			fgText.Text = this.text;
+			if(this.useFg)
+				fgText.Text = this.text;
+			else
+				this.textMesh.text = this.text;
 		}			
 	}
 	

@@ -553,9 +553,9 @@ public class TutorialManager : MonoBehaviour
         Control.isInvulnerable = false;
         UserData.Instance().SetPlayFirstTime();
         Control.tutorialMode = false;
-        StartCoroutine(CannonSpawn.instance.Init());
+        CannonSpawn.instance.StartCoroutine(CannonSpawn.instance.Init());
         if ((bool)currentCaption)
-            UnityEngine.Object.Destroy(currentCaption);
+            UnityEngine.Object.Destroy(currentCaption.gameObject);
 
         if (currentTip != null)
             UnityEngine.Object.Destroy(currentTip);

@@ -115,6 +115,23 @@ public class RunTests : GameTest
     }
 
     [Fact]
+    public void TheLastWavesRewardIsPaidOnce()
+    {
+        PlayerPrefs.SetInt("Coin", 100);
+        StartNormal();
+        Engine.Run(3);
+        // The last wave, with nothing left to create.
+        Control.difficulty = CannonSpawn.instance.lastWave;
+        CannonSpawn.monsterCount = 0;
+        Control.coinGet = 40;
+        Engine.Run(10);
+        Assert.Equal(140, PlayerPrefs.GetInt("Coin"));
+        CannonSpawn.instance.StartCoroutine(CannonSpawn.instance.CoSpawn());
+        Engine.Run(10);
+        Assert.Equal(180, PlayerPrefs.GetInt("Coin"));
+    }
+
+    [Fact]
     public void NormalFromTheTitleStartsARun()
     {
         PlayerPrefs.SetInt("Heart", 2);
@@ -127,6 +144,10 @@ public class RunTests : GameTest
         Assert.True(IngameMenuNotification.instance.isAppear);
         GameObject stage = GameSceneControl.instance.currentScene;
         Assert.Equal("stage_00(Clone)", stage.name);
+        // Asked for before its Awake has run, the scene's own component is found.
+        GameSceneControl scenes = GameSceneControl.instance;
+        GameSceneControl.instance = null;
+        Assert.Same(scenes, GameSceneControl.Instance());
         Assert.Equal("SceneControl", stage.transform.parent.name);
         Assert.Null(stage.transform.FindChild("sky"));
         Assert.NotNull(GameObject.Find("tempSky"));

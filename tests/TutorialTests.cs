@@ -67,6 +67,7 @@ public class TutorialTests : GameTest
         Event("CantDefSpit"); At(26);
         Assert.NotNull(Engine.FindAny("NormalCaption_down(Clone)"));
         Event("OnDefSpit"); At(27);
+        ControlCannon.instance.SetPowerup(BallType.THUNDER);
         Event("OnKillZombies");
         Engine.Run(1.6f);
 
@@ -79,8 +80,26 @@ public class TutorialTests : GameTest
         Assert.True(wave > 0);
         Engine.Run(10);
         Assert.True(CannonSpawn.monsterCount < wave && CannonSpawn.enemyInScene > 0);
-        // The last caption ("SWEET!...") slides out even though its manager is gone.
+        // The spawner's start runs to its end: the cannon is back to the normal ball.
+        Assert.Equal(BallType.NORMAL, ControlCannon.instance.powerup);
+        // The last caption ("SWEET!...") slides out even though its manager is gone, and the kill step's caption goes with it.
         Assert.DoesNotContain(Engine.AllObjects, o => o.GetComponent<NormalCaption>() != null);
+        Assert.Null(Engine.FindAny("NormalCaption(Clone)"));
+    }
+
+    [Fact]
+    public void ATouchCaptionEndsItsTutorialStepOnce()
+    {
+        Launch();
+        Tap("AboutHit");
+        Engine.Run(7.6f); At(2);
+        NormalCaption touch = Caption("NormalCaption", ActionMode.TOUCH, "GO");
+        touch.Init("GO", true);
+        Engine.Run(0.5f);
+        Input.Tap(); Engine.Step();
+        // A second touch while it slides out.
+        Input.Tap(); Engine.Step();
+        Engine.Run(0.5f); At(3);
     }
 
     [Fact]
@@ -105,6 +124,13 @@ public class TutorialTests : GameTest
         Engine.Run(2.1f);
         Assert.True(touch == null);
         Assert.False(timed == null);
+
+        // A caption that neither types nor uses the sprite font shows its whole text on its text mesh.
+        NormalCaption plain = Caption("NormalCaption", ActionMode.TIME, "PLAIN");
+        plain.useFg = false;
+        plain.runText = false;
+        Engine.Step(2);
+        Assert.Equal("PLAIN", plain.textMesh.text);
     }
 
     static NormalCaption Caption(string path, ActionMode action, string text)

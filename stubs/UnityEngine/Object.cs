@@ -23,6 +23,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original) => Resources.Build(original, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Resources.Build(original, position, rotation);
         public static void Destroy(Object obj) { if (obj) Engine.destroyQueue.Add(obj); }
+        public static Object FindObjectOfType(Type type) => Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
     }
 
     public class GameObject : Object
