@@ -30,7 +30,7 @@ public class BuyLifeNotification : CGMMenu {
     public override void Update() {
         if(menuActivate) {
             timeLeft -= UnityEngine.Time.fixedDeltaTime;
-            UpdateTime(timeLeft, (float)defaultTimeLeft);
+            UpdateTime(timeLeft, defaultTimeLeft);
 
             if(timeLeft <= 0) {
                 ExitBuyLifeTabbed();
@@ -41,7 +41,7 @@ public class BuyLifeNotification : CGMMenu {
     public override void OnAppear() {
         base.OnAppear();
         menuActivate = true;
-        timeLeft = (float)defaultTimeLeft;
+        timeLeft = defaultTimeLeft;
         Control.pause = true;
         UnityEngine.Time.timeScale = 0;
         priceText.Text = ""+GetPrice();

@@ -137,7 +137,7 @@ public class EndgameNotification : CGMMenu
 		UserData.Instance().Save();
 		
 		//Disable all enemy
-		GameObject[] enemy = (GameObject[])GameObject.FindGameObjectsWithTag("Enemy");
+		GameObject[] enemy = GameObject.FindGameObjectsWithTag("Enemy");
 		foreach(GameObject obj in enemy) obj.SetActiveRecursively(false) ;
 		//Destroy all effect
 		enemy = GameObject.FindGameObjectsWithTag("Effect");

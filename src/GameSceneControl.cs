@@ -59,7 +59,7 @@ public class GameSceneControl : MonoBehaviour {
 		var tmp = Instantiate(Resources.Load("Scene/Scene00/"+sceneName)) as GameObject;
 		nextScene = tmp;
 		
-		var tempSky= GameObject.Find("tempSky")as GameObject;
+		var tempSky= GameObject.Find("tempSky");
 		var newSky= tmp.transform.FindChild("sky").gameObject;
 		
 		// The new sky is detached from the stage before the stage is parented and moved, so the
@@ -111,7 +111,7 @@ public class GameSceneControl : MonoBehaviour {
 		
 		var tmp = Instantiate(Resources.Load("Scene/Scene00/"+sceneName)) as GameObject;
 		
-		var tempSky= GameObject.Find("tempSky")as GameObject;
+		var tempSky= GameObject.Find("tempSky");
 		var newSky= tmp.transform.FindChild("sky").gameObject;
 		
 		newSky.transform.parent= null;
@@ -143,7 +143,7 @@ public class GameSceneControl : MonoBehaviour {
 	}
 
 	public void ResetScene(){
-		var guageobj = GameObject.FindGameObjectWithTag("BallGauge")as GameObject;
+		var guageobj = GameObject.FindGameObjectWithTag("BallGauge");
 		if(guageobj != null) {
 			Debug.Log("reset ball guage");
 			(guageobj.GetComponent("BallGauge") as BallGauge).ResetBall();
@@ -199,7 +199,7 @@ public class GameSceneControl : MonoBehaviour {
 		yield return tmp;
 
 		
-		var tempSky= GameObject.Find("tempSky")as GameObject;
+		var tempSky= GameObject.Find("tempSky");
 		var newSky= tmp.transform.FindChild("sky").gameObject;
 		newSky.transform.parent= null;
 		tempSky.transform.parent= null;
@@ -225,7 +225,7 @@ public class GameSceneControl : MonoBehaviour {
 		var tmp= Instantiate(Resources.Load("Scene/Scene00/"+sceneName)) as GameObject;
 		yield return tmp;
 		
-		var tempSky= GameObject.Find("tempSky")as GameObject;
+		var tempSky= GameObject.Find("tempSky");
 		var newSky= tmp.transform.FindChild("sky").gameObject;
 		newSky.transform.parent= null;
 		tempSky.transform.parent= null;
@@ -265,13 +265,13 @@ public class GameSceneControl : MonoBehaviour {
 		
 		SpellContainner.instance.ClearItem();
 		
-		var enemyArr= GameObject.FindGameObjectsWithTag("Enemy") as GameObject[];
+		var enemyArr= GameObject.FindGameObjectsWithTag("Enemy");
 		foreach(var e in enemyArr){
 			// Enemies go back to the pool rather than being destroyed.
 			ObjectPool.instance.PoolObject(e);
 		}
 
-		var effectArr= GameObject.FindGameObjectsWithTag("Effect") as GameObject[];
+		var effectArr= GameObject.FindGameObjectsWithTag("Effect");
 		foreach(var e in effectArr){
 			Destroy(e);
 		}
@@ -302,6 +302,6 @@ public class GameSceneControl : MonoBehaviour {
     public void CorrectScenePos() {
         var tmpLocalPos = SceneObject.transform.position;
         // Rounds each axis to the nearest whole unit to remove drift left by the tweens.
-        SceneObject.transform.position = new Vector3((float)Mathf.RoundToInt(tmpLocalPos.x), (float)Mathf.RoundToInt(tmpLocalPos.y), (float)Mathf.RoundToInt(tmpLocalPos.z));
+        SceneObject.transform.position = new Vector3(Mathf.RoundToInt(tmpLocalPos.x), Mathf.RoundToInt(tmpLocalPos.y), Mathf.RoundToInt(tmpLocalPos.z));
     }
 }

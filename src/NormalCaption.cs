@@ -103,7 +103,7 @@ public class NormalCaption : MonoBehaviour
 	{
 		// A tap only dismisses the caption after the whole text has been typed ("FINISHTEXT"), and
 		// only in TOUCH mode; the state then leaves "FINISHTEXT", so a tap during the slide-out does nothing.
-		if((action == ActionMode.TOUCH && ((System.Array) Input.touches).Length > 0) && (Input.touches[0]).phase == TouchPhase.Ended && this.state == "FINISHTEXT")
+		if((action == ActionMode.TOUCH && Input.touches.Length > 0) && (Input.touches[0]).phase == TouchPhase.Ended && this.state == "FINISHTEXT")
 		{
 			this.state = "MOVEOUT";
 			this.MoveOut();

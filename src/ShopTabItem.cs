@@ -16,8 +16,8 @@ public class ShopTabItem : CGMMenu
 	public TextMesh textDiscription;
 	public fgSpriteTextMesh textSubDescription;
 	public TextMesh textPrice;
-	public int indexItem = (int)0;
-	public int price = (int)0;
+	public int indexItem = 0;
+	public int price = 0;
 	public string text;
 	public string description;
 	public fgSpriteTextMesh itemCount;
@@ -105,7 +105,7 @@ public class ShopTabItem : CGMMenu
 	
 	public override void  Tabbed(VALVIVEXNotification notif)
 	{
-		if (RuntimeServices.EqualityOperator(buyBT as object, notif.obj))
+		if (RuntimeServices.EqualityOperator(buyBT, notif.obj))
 		{
 			// Gives the shop the item index, this entry and its price; the labels are refreshed
 			// afterwards to show the result.

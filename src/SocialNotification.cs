@@ -71,7 +71,7 @@ public class SocialNotification : CGMMenu
 			if (!UserData.Instance().GetTwitterClicked())
 			{
 				UserData.Instance().SetTwitterClicked(true);
-				UserData.Instance().BuyCoins((int)200);
+				UserData.Instance().BuyCoins(200);
 				valvivexTWCoins.SetActive(false);
 			}
 			PlaySound();
@@ -86,7 +86,7 @@ public class SocialNotification : CGMMenu
 			if (!UserData.Instance().GetFacebookClicked())
 			{
 				UserData.Instance().SetFacebookClicked(true);
-				UserData.Instance().BuyCoins((int)200);
+				UserData.Instance().BuyCoins(200);
 				valvivexFBCoins.SetActive(false);
 			}
 			PlaySound();
@@ -101,7 +101,7 @@ public class SocialNotification : CGMMenu
 			if (!UserData.Instance().GetBulkTwitterClicked())
 			{
 				UserData.Instance().SetBulkTwitterClicked(true);
-				UserData.Instance().BuyCoins((int)200);
+				UserData.Instance().BuyCoins(200);
 				bulkTWCoins.SetActive(false);
 				Debug.Log("1");
 			}
@@ -118,7 +118,7 @@ public class SocialNotification : CGMMenu
 			if (!UserData.Instance().GetBulkFacebookClicked())
 			{
 				UserData.Instance().SetBulkFacebookClicked(true);
-				UserData.Instance().BuyCoins((int)200);
+				UserData.Instance().BuyCoins(200);
 				bulkFBCoins.SetActive(false);
 			}
 			PlaySound();

@@ -255,7 +255,7 @@ public class TutorialManager : MonoBehaviour
     /// </summary>
     public virtual void NextState()
     {
-        if ((bool)currentCaption)
+        if (currentCaption)
             currentCaption.MoveOut();
 
         if (currentTip != null)
@@ -554,7 +554,7 @@ public class TutorialManager : MonoBehaviour
         UserData.Instance().SetPlayFirstTime();
         Control.tutorialMode = false;
         CannonSpawn.instance.StartCoroutine(CannonSpawn.instance.Init());
-        if ((bool)currentCaption)
+        if (currentCaption)
             UnityEngine.Object.Destroy(currentCaption.gameObject);
 
         if (currentTip != null)
