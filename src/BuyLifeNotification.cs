@@ -110,14 +110,12 @@ public class BuyLifeNotification : CGMMenu {
     
     public override void UpdateTime(float time, float maxTime) {
         if(time > 0) {
-            float temp = time / maxTime;
             UnityEngine.Vector3 prePos = gauge.localScale;
-            prePos.x = temp;
+            prePos.x = time / maxTime;
             gauge.localScale = prePos;
         } else {
-            int temp = 0;
             UnityEngine.Vector3 prePos = gauge.localScale;
-            prePos.x = temp;
+            prePos.x = 0;
             gauge.localScale = prePos;
         }
     }

@@ -221,8 +221,7 @@ public class CannonSpawn : MonoBehaviour {
 		// come from the randomly chosen pattern in patternData.
 		if(monster != "None"){
 			// The index is 0..spawnSize-1, so spawnPoints must hold at least spawnSize entries.
-			var posX = (float)(UnityEngine.Random.Range(0,spawnSize));
-			Vector3 position = spawnPoints[(int)posX].position;
+			Vector3 position = spawnPoints[UnityEngine.Random.Range(0,spawnSize)].position;
 			
 			// patternData must be non-empty; with a count of 0, Range(0,0) returns 0 and the
 			// indexer would fail.
@@ -232,10 +231,9 @@ public class CannonSpawn : MonoBehaviour {
 	}
 	
 	public virtual void SpawnName(string name, Vector3 position){
-		Enemy value = null;
 		GameObject child = ObjectPool.instance.GetObjectForType(name, false, position, Quaternion.identity);
-		value = (Enemy)child.GetComponent("Enemy");
-		value.Init();
+		Enemy enemy = (Enemy)child.GetComponent("Enemy");
+		enemy.Init();
         // This decrements per enemy, not per pattern, so a pattern can push monsterCount below
         // zero. Spawn and CoSpawn treat zero or below as cleared.
         monsterCount--;
@@ -437,12 +435,10 @@ public class CannonSpawn : MonoBehaviour {
 	}
 
 	public virtual Vector3 Noise(float v){
-		Vector3 value;
 		float x = UnityEngine.Random.Range(-v,v);
 		float y = UnityEngine.Random.Range(-v,v);
 		float z = UnityEngine.Random.Range(-v,v);
-		value = new Vector3(x,y,z);
-		return value;
+		return new Vector3(x,y,z);
 	}
 
 	public virtual IEnumerator Init () {

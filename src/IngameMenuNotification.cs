@@ -95,10 +95,9 @@ public partial class IngameMenuNotification : CGMMenu
 
     public override void Update()
     {
-        bool active = true;
         // The countdown text being active doubles as the "shield on cooldown" flag; UtilTabbed
         // refuses while it is visible.
-        if (utilCountdownText.gameObject.activeSelf == active)
+        if (utilCountdownText.gameObject.activeSelf)
         {
             if (utilCountdownTemp > 0)
             {
@@ -209,8 +208,7 @@ public partial class IngameMenuNotification : CGMMenu
 
     public override void ShowUtil()
     {
-        var aspectRatieo = (3f - InterfaceCtrl.aspectRatio);
-        float camDiff = aspectRatieo / 2;
+        float camDiff = (3f - InterfaceCtrl.aspectRatio) / 2;
         iTween.MoveTo(utilBT.gameObject, new Hashtable { { "y", -1.9f + camDiff }, { "time", 1 } });
 
         float menuGroupY = UICam.instance.cam.orthographicSize - 3f;

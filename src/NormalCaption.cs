@@ -44,45 +44,40 @@ public class NormalCaption : MonoBehaviour
 		
 		if(move == Move.LEFT)
 		{
-			float leftPos = this.leftPos;
 			Vector3 position = this.gameObject.transform.position;
-			position.x = leftPos;
+			position.x = this.leftPos;
 			this.gameObject.transform.position = position;
 		}
 		else
 		{
 			if(move == Move.RIGHT)
 			{
-				float rightPos = this.rightPos;
 				Vector3 position = this.gameObject.transform.position;
-				position.x = rightPos;
+				position.x = this.rightPos;
 				this.gameObject.transform.position = position;
 			}
 			else
 			{
 				if(move == Move.DOWN)
 				{
-					float downPos = this.downPos;
 					Vector3 position = this.gameObject.transform.position;
-					position.y = downPos;
+					position.y = this.downPos;
 					this.gameObject.transform.position = position;
 				}
 				else
 				{
 					if(move == Move.UP)
 					{
-						float upPos = this.upPos;
 						Vector3 position = this.gameObject.transform.position;
-						position.y = upPos;
+						position.y = this.upPos;
 						this.gameObject.transform.position = position;
 					}
 					else
 					{
 						if(move == Move.NONE)
 						{
-							float destination = this.destination;
 							Vector3 position = this.gameObject.transform.position;
-							position.y = destination;
+							position.y = this.destination;
 							this.gameObject.transform.position = position;
 						}
 					}

@@ -13,10 +13,9 @@ public class ObjectiveCheck : MonoBehaviour
 	public virtual void  Start ()
 	{
 		int level = PlayerPrefs.GetInt("ObjectiveLevel", 1);
-		int i = level;
 		// Each tier reads its own three objective keys. Tiers above 6 load nothing, so all three
 		// stay 0 and no further bonus is given.
-		if(i == 1)
+		if(level == 1)
 		{
 			obj01 = PlayerPrefs.GetInt("Objective01", 0);
 			obj02 = PlayerPrefs.GetInt("Objective02", 0);
@@ -25,7 +24,7 @@ public class ObjectiveCheck : MonoBehaviour
 		}
 		else
 		{
-			if(i == 2)
+			if(level == 2)
 			{
 				obj01 = PlayerPrefs.GetInt("Objective04", 0);
 				obj02 = PlayerPrefs.GetInt("Objective05", 0);
@@ -34,7 +33,7 @@ public class ObjectiveCheck : MonoBehaviour
 			}
 			else
 			{
-				if(i == 3)
+				if(level == 3)
 				{
 					obj01 = PlayerPrefs.GetInt("Objective07", 0);
 					obj02 = PlayerPrefs.GetInt("Objective08", 0);
@@ -43,7 +42,7 @@ public class ObjectiveCheck : MonoBehaviour
 				}
 				else
 				{
-					if(i == 4)
+					if(level == 4)
 					{
 						obj01 = PlayerPrefs.GetInt("Objective10", 0);
 						obj02 = PlayerPrefs.GetInt("Objective11", 0);
@@ -52,7 +51,7 @@ public class ObjectiveCheck : MonoBehaviour
 					}
 					else
 					{
-						if(i == 5)
+						if(level == 5)
 						{
 							obj01 = PlayerPrefs.GetInt("Objective13", 0);
 							obj02 = PlayerPrefs.GetInt("Objective14", 0);
@@ -61,7 +60,7 @@ public class ObjectiveCheck : MonoBehaviour
 						}
 						else
 						{
-							if(i == 6)
+							if(level == 6)
 							{
 								obj01 = PlayerPrefs.GetInt("Objective16", 0);
 								obj02 = PlayerPrefs.GetInt("Objective17", 0);

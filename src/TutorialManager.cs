@@ -537,8 +537,7 @@ public class TutorialManager : MonoBehaviour
             // Shifts the pointer by half the difference between 3 and the aspect ratio, so it
             // tracks UI anchored to the screen edge. For example, an aspect ratio of 1.5 raises it
             // by 0.75.
-            float y = (3f - InterfaceCtrl.aspectRatio) / 2;
-            pos.y += y;
+            pos.y += (3f - InterfaceCtrl.aspectRatio) / 2;
         }
 
         pt.Init(pos, rot);

@@ -60,31 +60,23 @@ public class TutorialPointer : MonoBehaviour
     /// </summary>
     public virtual void ScaleUp()
     {
-        GameObject target;
-        Hashtable args;
-
-        target = gameObject;
-        args = new Hashtable();
+        Hashtable args = new Hashtable();
         // Z scale is left as it is, so only the flat size pulses.
         args.Add("scale", new Vector3(startSize * 1.5f, startSize * 1.5f, trans.localScale.z));
         args.Add("time", 0.5f);
         args.Add("oncomplete", "ScaleDown");
         args.Add("easetype", "easeInOutSine");
-        iTween.ScaleTo(target, args);    
+        iTween.ScaleTo(gameObject, args);    
     }
 
     public virtual void ScaleDown()
     {
-        GameObject target;
-        Hashtable args;
-
-        target = gameObject;
-        args = new Hashtable();
+        Hashtable args = new Hashtable();
         args.Add("scale", new Vector3(startSize, startSize, trans.localScale.z));
         args.Add("time", 0.5f);
         args.Add("oncomplete", "ScaleUp");
         args.Add("easetype", "easeOutSine");
-        iTween.ScaleTo(target, args);
+        iTween.ScaleTo(gameObject, args);
     }
 
     public virtual void Main()
