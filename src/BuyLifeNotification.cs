@@ -110,13 +110,13 @@ public class BuyLifeNotification : CGMMenu {
     
     public override void UpdateTime(float time, float maxTime) {
         if(time > 0) {
-            UnityEngine.Vector3 prePos = gauge.localScale;
-            prePos.x = time / maxTime;
-            gauge.localScale = prePos;
+            UnityEngine.Vector3 scale = gauge.localScale;
+            scale.x = time / maxTime;
+            gauge.localScale = scale;
         } else {
-            UnityEngine.Vector3 prePos = gauge.localScale;
-            prePos.x = 0;
-            gauge.localScale = prePos;
+            UnityEngine.Vector3 scale = gauge.localScale;
+            scale.x = 0;
+            gauge.localScale = scale;
         }
     }
 }

@@ -137,45 +137,45 @@ public class EndgameNotification : CGMMenu
 		UserData.Instance().Save();
 		
 		//Disable all enemy
-		GameObject[] enemy = GameObject.FindGameObjectsWithTag("Enemy");
-		foreach(GameObject obj in enemy) obj.SetActiveRecursively(false) ;
+		GameObject[] tagged = GameObject.FindGameObjectsWithTag("Enemy");
+		foreach(GameObject obj in tagged) obj.SetActiveRecursively(false) ;
 		//Destroy all effect
-		enemy = GameObject.FindGameObjectsWithTag("Effect");
+		tagged = GameObject.FindGameObjectsWithTag("Effect");
 		int j =0;
-		for(j=0;j<enemy.Length;j++){
-			Destroy(enemy[j]);
+		for(j=0;j<tagged.Length;j++){
+			Destroy(tagged[j]);
 		}
 		//Destroy all ball
-		enemy = GameObject.FindGameObjectsWithTag("Ball");
+		tagged = GameObject.FindGameObjectsWithTag("Ball");
 		int g =0;
-		for(g=0;g<enemy.Length;g++){
-			Destroy(enemy[g]);
+		for(g=0;g<tagged.Length;g++){
+			Destroy(tagged[g]);
 		}		
 		//Destroy all ball gauge
-		enemy = GameObject.FindGameObjectsWithTag("BallGauge");
+		tagged = GameObject.FindGameObjectsWithTag("BallGauge");
 		int k =0;
-		for(k=0;k<enemy.Length;k++){
-			Destroy(enemy[k]);
+		for(k=0;k<tagged.Length;k++){
+			Destroy(tagged[k]);
 		}
-		enemy = GameObject.FindGameObjectsWithTag("powerUp");
+		tagged = GameObject.FindGameObjectsWithTag("powerUp");
 		int l =0;
-		for(l=0;l<enemy.Length;l++)
+		for(l=0;l<tagged.Length;l++)
 		{
-			Destroy(enemy[l]);
+			Destroy(tagged[l]);
 		}
 		//HpGuage
-		enemy = GameObject.FindGameObjectsWithTag("HpGuage");
+		tagged = GameObject.FindGameObjectsWithTag("HpGuage");
 		int m =0;
-		for(m=0;m<enemy.Length;m++)
+		for(m=0;m<tagged.Length;m++)
 		{
-			Destroy(enemy[m]);
+			Destroy(tagged[m]);
 		}
 		//Disable coin
-		enemy = GameObject.FindGameObjectsWithTag("Coin");
+		tagged = GameObject.FindGameObjectsWithTag("Coin");
 		int n =0;
-		for(n=0;n<enemy.Length;n++)
+		for(n=0;n<tagged.Length;n++)
 		{
-			enemy[n].SetActiveRecursively(false);
+			tagged[n].SetActiveRecursively(false);
 		}
 		
 		// The Next button is looked up by its object name among the menu's buttons, so renaming
@@ -303,10 +303,10 @@ public class EndgameNotification : CGMMenu
 			
 			//Hp destroy in the next play
 			int j =0;
-			GameObject[] enemy = GameObject.FindGameObjectsWithTag("HpGuage");
-			for(j=0;j<enemy.Length;j++)
+			GameObject[] hpGauges = GameObject.FindGameObjectsWithTag("HpGuage");
+			for(j=0;j<hpGauges.Length;j++)
 			{
-				Destroy(enemy[j]);
+				Destroy(hpGauges[j]);
 			}	
 			Control.restartCount++;
 			Control.ResetCrossPrice();

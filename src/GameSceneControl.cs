@@ -300,8 +300,8 @@ public class GameSceneControl : MonoBehaviour {
 	}
    
     public void CorrectScenePos() {
-        var tmpLocalPos = SceneObject.transform.position;
+        var position = SceneObject.transform.position;
         // Rounds each axis to the nearest whole unit to remove drift left by the tweens.
-        SceneObject.transform.position = new Vector3(Mathf.RoundToInt(tmpLocalPos.x), Mathf.RoundToInt(tmpLocalPos.y), Mathf.RoundToInt(tmpLocalPos.z));
+        SceneObject.transform.position = new Vector3(Mathf.RoundToInt(position.x), Mathf.RoundToInt(position.y), Mathf.RoundToInt(position.z));
     }
 }

@@ -280,15 +280,15 @@ public class TutorialManager : MonoBehaviour
 
     public virtual void CreateCaption(string text)
     {
-        GameObject caption1 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NormalCaption"));
-        NormalCaption cap = (NormalCaption)caption1.GetComponent(typeof(NormalCaption));
+        GameObject caption = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NormalCaption"));
+        NormalCaption cap = (NormalCaption)caption.GetComponent(typeof(NormalCaption));
         cap.Init(text);
     }
 
     public virtual void CreateCaption(string text, bool autoNextState)
     {
-        GameObject caption1 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NormalCaption"));
-        NormalCaption cap = (NormalCaption)caption1.GetComponent(typeof(NormalCaption));
+        GameObject caption = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NormalCaption"));
+        NormalCaption cap = (NormalCaption)caption.GetComponent(typeof(NormalCaption));
         cap.Init(text, autoNextState);
     }
 
@@ -297,15 +297,15 @@ public class TutorialManager : MonoBehaviour
     /// </summary>
     public virtual void CreateCaptionNoState(string text, float time)
     {
-        GameObject caption1 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NormalCaption_down"));
-        NormalCaption cap = (NormalCaption)caption1.GetComponent(typeof(NormalCaption));
+        GameObject caption = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NormalCaption_down"));
+        NormalCaption cap = (NormalCaption)caption.GetComponent(typeof(NormalCaption));
         cap.InitNoEvent(text, 2f);
     }
 
     public virtual void CreateDialog(string text, float time)
     {
-        GameObject caption1 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NormalCaption"));
-        NormalCaption cap = (NormalCaption)caption1.GetComponent(typeof(NormalCaption));
+        GameObject caption = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NormalCaption"));
+        NormalCaption cap = (NormalCaption)caption.GetComponent(typeof(NormalCaption));
         cap.StartCoroutine(cap.InitTime(text, true, time));
     }
 
@@ -315,8 +315,8 @@ public class TutorialManager : MonoBehaviour
     /// </summary>
     public virtual void CreateEventDialog(string text)
     {
-        GameObject caption1 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NormalCaption"));
-        currentCaption = (NormalCaption)caption1.GetComponent(typeof(NormalCaption));
+        GameObject caption = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NormalCaption"));
+        currentCaption = (NormalCaption)caption.GetComponent(typeof(NormalCaption));
         currentCaption.InitEvent(text);
     }
 
@@ -384,8 +384,8 @@ public class TutorialManager : MonoBehaviour
             yield return new WaitForSeconds(0.5f);
             // Resets the ball gauge after the lightning kick. This assumes an object tagged
             // BallGauge exists, or the lookup fails.
-            GameObject objs = GameObject.FindGameObjectWithTag("BallGauge");
-            BallGauge ballG = (BallGauge)objs.GetComponent(typeof(BallGauge));
+            GameObject gaugeObject = GameObject.FindGameObjectWithTag("BallGauge");
+            BallGauge ballG = (BallGauge)gaugeObject.GetComponent(typeof(BallGauge));
             ballG.ForceCountTemp(0);
             NextState();
         }
