@@ -49,7 +49,7 @@ public partial class IngameMenuNotification : CGMMenu
     /// <summary>
     /// Not assigned anywhere in this class.
     /// </summary>
-    protected bool onTween; // no default
+    protected bool onTween;
 
     protected float scoreSize = 0.015f;
 

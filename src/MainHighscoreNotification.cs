@@ -7,7 +7,7 @@ public class MainHighscoreNotification : CGMMenu
     /// <summary>
     /// Created per visit from the "HighscoreInstance" prefab and destroys itself on close.
     /// </summary>
-    public static MainHighscoreNotification instance; // no default
+    public static MainHighscoreNotification instance;
     public GameObject fbConnectBtn;
     [HideInInspector]
     public GameObject rankingGroup;

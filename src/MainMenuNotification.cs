@@ -20,7 +20,7 @@ public class MainMenuNotification : CGMMenu
     public GameObject twitterCoins;
     public GameObject rateGameCoins;
 
-    public static MainMenuNotification instance; // no default
+    public static MainMenuNotification instance;
 
     protected float mainMenuPosIn = 0.05f;
     protected float mainMenuPosOut = -1.66f;

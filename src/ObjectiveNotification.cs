@@ -9,8 +9,8 @@ public class ObjectiveNotification : CGMMenu
     /// Objectives window that slides in from above and back out.
     /// </summary>
     public UI_window window;
-    public TextMesh[] textObjectText; // no default
-    public TextMesh[] textObjectiveProcess; // no default
+    public TextMesh[] textObjectText;
+    public TextMesh[] textObjectiveProcess;
     public ObjectiveShow objectiveGroup;
 
     /* ------ Methods ------ */
